@@ -94,8 +94,8 @@ public class GameManager : MonoBehaviour
     {
         //Main for loop
 
-        //Check if we reached a new card
-        if(needNewCard)
+        //Check if we reached a new card; after the last card the game is already ending
+        if(needNewCard && cards.AreThereCardsLeft())
         {
             // Cleared first so the card is drawn once per choice, not once per frame; the option
             // and inventory handlers set it back to true.
@@ -299,6 +299,10 @@ public class GameManager : MonoBehaviour
                 GameObject.Find("Option3Button").GetComponent<Button>().colors = tempButtonColor;  
                 option3Enabled = false;
             }
+
+            //Let the hover highlight know which options are greyed out
+            GameObject.Find("Option2Button").GetComponent<TextHighlight>().EnableOption(option2Enabled);
+            GameObject.Find("Option3Button").GetComponent<TextHighlight>().EnableOption(option3Enabled);
         }
 
         //Check the timers

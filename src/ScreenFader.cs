@@ -26,6 +26,8 @@ public class ScreenFader : MonoBehaviour
     void Start()
     {
         blackScreen.material.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+        //Each scene opens with the first fade, from black to clear
+        ScreenFade();
     }
 
     // Update is called once per frame
