@@ -49,7 +49,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void EachCardComesOnceAndThe48thEndsTheGameThoughAChoiceComesDuringTheFade()
+    public async Task EachCardComesOnceAndThe48thEndsTheGameThoughAChoiceComesDuringTheFade()
     {
         StartGame();
         var drawn = new HashSet<int> { Card };
@@ -57,7 +57,8 @@ public class RuleTests : GameTest
             Assert.True(drawn.Add(Cards.SetNewCard()));
         Assert.Equal(48, drawn.Count);
         // A choice during the fade must not draw again from no cards: that draw never returns.
-        Assert.True(Task.Run(() => Click("Option1Button")).Wait(TimeSpan.FromSeconds(10)));
+        var choice = Task.Run(() => Click("Option1Button"));
+        Assert.Same(choice, await Task.WhenAny(choice, Task.Delay(TimeSpan.FromSeconds(10))));
         Play.Frames(1.4f);
         Assert.Equal(("Game", Color.black), (Scene, ImageOf("BlackScreen").color));
         Play.Frames(0.2f);
