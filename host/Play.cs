@@ -49,10 +49,11 @@ public static class Play
         bool pointer = words.Length == 2 && (words[0] == "hover" || words[0] == "leave");
         string name = pointer ? words[1] : line.Trim();
         GameObject target = GameObject.Find(name);
-        if (target == null || (!pointer && target.GetComponent<Button>() == null))
+        Button button = target?.GetComponent<Button>();
+        if (target == null || (!pointer && button == null))
             return "Nothing named \"" + name + "\" is shown to " + (pointer ? words[0] : "click") + ".";
         if (!pointer)
-            target.GetComponent<Button>().onClick.Invoke();
+            button.onClick.Invoke();
         else if (words[0] == "hover")
             target.GetComponent<IPointerEnterHandler>()?.OnPointerEnter(new PointerEventData());
         else

@@ -13,8 +13,6 @@ using Xunit;
 /// </summary>
 public abstract class GameTest
 {
-    protected static readonly string[] Items = { "Candy", "Record", "Booze", "Puppy", "Ring", "VideoGame", "MovieTicket", "Coffee" };
-
     // Seeded so that a failing run plays the same way again.
     protected GameTest()
     {
@@ -27,7 +25,10 @@ public abstract class GameTest
     protected static bool IsItem(int card) => card >= 24 && card <= 31;
     protected static bool IsPerson(int card) => card >= 32 && card <= 39;
 
-    protected static int Stat(string name) => GameObject.Find("GameManager").GetComponent<GameManager>().YourStats(name);
+    protected static GameManager Manager => GameObject.Find("GameManager").GetComponent<GameManager>();
+    protected static int Stat(string name) => Manager.YourStats(name);
+    // The name of the button that holds item i, as the scene named it.
+    protected static string Item(int i) => Manager.pickupButtons[i].name;
     protected static Text TextOf(string name) => GameObject.Find(name).GetComponent<Text>();
     protected static Image ImageOf(string name) => GameObject.Find(name).GetComponent<Image>();
     protected static AudioSource SoundOf(string name) => GameObject.Find(name).GetComponent<AudioSource>();

@@ -101,7 +101,7 @@ public class JobTests : GameTest
             StartGame();
         int item = Cards.getPickupFrom3;
         Choose("Option3Button", Cards.tempOption3Time, Cards.tempOption3Money, Cards.tempOption3Karma);
-        Assert.NotNull(GameObject.Find(Items[item]));
+        Assert.NotNull(GameObject.Find(Item(item)));
         Assert.True(IgnoreUntil(card => -Cards.tempOption2Money <= Stat("yourMoney")));
         Choose("Option2Button", Cards.tempOption2Time, Cards.tempOption2Money, Cards.tempOption2Karma);
     }
@@ -144,14 +144,14 @@ public class JobTests : GameTest
                 Click("Option3Button");
                 Assert.Equal((card, karma, time), (Card, Stat("yourKarma"), Stat("yourTime")));
                 int item = held.Contains(card - 32) ? card - 32 : held[0];
-                Assert.Equal((Color.white, Color.white), (ImageOf("InventoryGrid").color, ImageOf(Items[item]).color));
+                Assert.Equal((Color.white, Color.white), (ImageOf("InventoryGrid").color, ImageOf(Item(item)).color));
                 int gain = item == card - 32 ? Cards.tempOption3Karma : 10;
                 matched |= item == card - 32;
                 unmatched |= item != card - 32;
-                Click(Items[item]);
+                Click(Item(item));
                 held.Remove(item);
                 Assert.Equal(karma + gain, Stat("yourKarma"));
-                Assert.Null(GameObject.Find(Items[item]));
+                Assert.Null(GameObject.Find(Item(item)));
             }
         }
     }
