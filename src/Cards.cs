@@ -249,9 +249,9 @@ public class Cards : MonoBehaviour
 			tempOption2Time = -2;
 			// Range(0, 2) gives 0 or 1, so (x * 2 - 1) is -1 or +1; here the stake is -10 or +10.
 			tempOption2Money = (Random.Range (0, 2) * 2 - 1) * 10;
-			// If money is below the rolled amount, the sign is flipped; e.g. with 5 money a roll
-			// of +10 becomes -10.
-			if (manager.YourStats ("yourMoney") < tempOption2Money) {
+			// If money is below the rolled loss, the sign is flipped; e.g. with 5 money a roll
+			// of -10 becomes +10.
+			if (manager.YourStats ("yourMoney") < -tempOption2Money) {
 				tempOption2Money = -tempOption2Money;
 			}
 			tempOption3Time = -2;
@@ -265,9 +265,10 @@ public class Cards : MonoBehaviour
 			break;
 		case 17:
 			tempOption2Time = -1;
-			// Same sign trick with 15: the bet is -15 or +15, then flipped when money is below it.
+			// Same sign trick with 15: the bet is -15 or +15, then flipped when money is below the
+			// loss.
 			tempOption2Money = (Random.Range (0, 2) * 2 - 1) * 15;
-			if (manager.YourStats ("yourMoney") < tempOption2Money) {
+			if (manager.YourStats ("yourMoney") < -tempOption2Money) {
 				tempOption2Money = -tempOption2Money;
 			}
 			tempOption3Time = -2;
@@ -297,7 +298,7 @@ public class Cards : MonoBehaviour
 		case 20:
 			tempOption2Time = -2;
 			tempOption2Money = (Random.Range (0, 2) * 2 - 1) * 10;
-			if (manager.YourStats ("yourMoney") < tempOption2Money) {
+			if (manager.YourStats ("yourMoney") < -tempOption2Money) {
 				tempOption2Money = -tempOption2Money;
 			}
 			tempOption3Time = -2;
@@ -310,7 +311,7 @@ public class Cards : MonoBehaviour
 		case 21:
 			tempOption2Time = -1;
 			tempOption2Money = (Random.Range (0, 2) * 2 - 1) * 15;
-			if (manager.YourStats ("yourMoney") < tempOption2Money) {
+			if (manager.YourStats ("yourMoney") < -tempOption2Money) {
 				tempOption2Money = -tempOption2Money;
 			}
 			tempOption3Time = -2;

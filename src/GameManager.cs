@@ -150,13 +150,13 @@ public class GameManager : MonoBehaviour
             option3Text.text = cards.tempOption3Text;
 
             // Option money is a signed change, so -money is the cost; with 20 dollars left, a -25
-            // option fails the check and its time icon goes grey. A time of exactly -1 always
-            // greys the icon.
-            if ((cards.tempOption2Time > -1) && (-(cards.tempOption2Money) <= yourMoney))
+            // option fails the check and its time icon goes grey. A time of 0 greys the icon, as
+            // money and karma do.
+            if ((cards.tempOption2Time > 0) && (-(cards.tempOption2Money) <= yourMoney))
             {
                 op2Time.color = Color.white;
             }
-            else if ((cards.tempOption2Time < -1) && (-(cards.tempOption2Money) <= yourMoney))
+            else if ((cards.tempOption2Time < 0) && (-(cards.tempOption2Money) <= yourMoney))
             {
                 op2Time.color = Color.white;
             }
@@ -193,11 +193,11 @@ public class GameManager : MonoBehaviour
                 op2Karma.color = Color.grey;
             }
 
-            if ((cards.tempOption3Time > -1) && (-(cards.tempOption3Money) <= yourMoney))
+            if ((cards.tempOption3Time > 0) && (-(cards.tempOption3Money) <= yourMoney))
             {
                 op3Time.color = Color.white;
             }
-            else if ((cards.tempOption3Time < -1) && (-(cards.tempOption3Money) <= yourMoney))
+            else if ((cards.tempOption3Time < 0) && (-(cards.tempOption3Money) <= yourMoney))
             {
                 op3Time.color = Color.white;
             }

@@ -39,11 +39,10 @@ public class RuleTests : GameTest
         }
     }
 
-    // An icon is white when the option is affordable and changes that stat; a time of -1 counts as
-    // no change.
+    // An icon is white when the option is affordable and changes that stat.
     private static void CheckIcons(string option, int time, int money, int karma, bool affordable)
     {
-        Assert.Equal(affordable && time != -1 ? Color.white : Color.grey, ImageOf(option + "Time").color);
+        Assert.Equal(affordable && time != 0 ? Color.white : Color.grey, ImageOf(option + "Time").color);
         Assert.Equal(affordable && money != 0 ? Color.white : Color.grey, ImageOf(option + "Money").color);
         Assert.Equal(affordable && karma != 0 ? Color.white : Color.grey, ImageOf(option + "Karma").color);
     }
@@ -98,14 +97,14 @@ public class RuleTests : GameTest
             case 16:
             case 20:
                 rule = "gamble";
-                // The small gamble turns to a loss of 10 when money is below a win of 10.
-                Assert.Equal(money < 10 ? -10 : 10, money < 10 ? cards.tempOption2Money : Math.Abs(cards.tempOption2Money));
+                // The small gamble turns to a win of 10 when money is below a loss of 10.
+                Assert.Equal(10, money < 10 ? cards.tempOption2Money : Math.Abs(cards.tempOption2Money));
                 Assert.Equal(money, Math.Abs(cards.tempOption3Money));
                 break;
             case 17:
             case 21:
                 rule = "bet";
-                Assert.Equal(money < 15 ? -15 : 15, money < 15 ? cards.tempOption2Money : Math.Abs(cards.tempOption2Money));
+                Assert.Equal(15, money < 15 ? cards.tempOption2Money : Math.Abs(cards.tempOption2Money));
                 break;
             case 29:
                 rule = "resell";
