@@ -136,9 +136,7 @@ public class GameManager : MonoBehaviour
             
             
             //Get a new card image to display
-            curCardNumber = GetComponent<Cards>().SetNewCard();
-            // Reads the card from the same Cards component as the cached cards field, so the
-            // option fields below belong to this card.
+            curCardNumber = cards.SetNewCard();
             curCardImage.sprite = cardImages[curCardNumber];   //set the active card image to display, from our array of sprites        
 
             //Play a sound to help indicate a new card
