@@ -45,8 +45,7 @@ public class ScreenFader : MonoBehaviour
                 blackScreen.color = Color.Lerp(blackScreen.color, Color.clear, fadeSpeed * Time.deltaTime);
 
                 //Check for fade completion
-                var curAlpha = blackScreen.color;
-                if (curAlpha.a <= 0.01f)
+                if (blackScreen.color.a <= 0.01f)
                 {
                     blackScreen.color = Color.clear;
                     // Disabled once clear so it no longer covers the screen.
